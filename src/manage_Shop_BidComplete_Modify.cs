@@ -52,11 +52,11 @@ public class manage_Shop_BidComplete_Modify : System.Web.UI.Page, System.Web.Ses
     protected System.Web.UI.WebControls.RadioButtonList RadioButtonList1;
     protected System.Web.UI.WebControls.Button EBtnSubmit;
     protected System.Web.UI.HtmlControls.HtmlForm form1;
-    private ZoomLa.BLL.B_Product pll = new ZoomLa.BLL.B_Product();
-    private ZoomLa.BLL.B_Admin badmin = new ZoomLa.BLL.B_Admin();
-    private ZoomLa.BLL.B_Compete bcompete = new ZoomLa.BLL.B_Compete();
-    private ZoomLa.BLL.B_User bu = new ZoomLa.BLL.B_User();
-    private ZoomLa.BLL.B_Group bgroup = new ZoomLa.BLL.B_Group();
+    private EvreTix.BLL.B_Product pll = new EvreTix.BLL.B_Product();
+    private EvreTix.BLL.B_Admin badmin = new EvreTix.BLL.B_Admin();
+    private EvreTix.BLL.B_Compete bcompete = new EvreTix.BLL.B_Compete();
+    private EvreTix.BLL.B_User bu = new EvreTix.BLL.B_User();
+    private EvreTix.BLL.B_Group bgroup = new EvreTix.BLL.B_Group();
     protected System.Web.Profile.DefaultProfile Profile {
         get {
             return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
@@ -80,13 +80,13 @@ public class manage_Shop_BidComplete_Modify : System.Web.UI.Page, System.Web.Ses
             // The query string is read as follows. cid selects an existing listing (0 or missing
             // means a new one). Type 1 means copy as a new listing, and any other value means
             // edit. ModelID and NodeID are kept in hidden fields for the insert.
-            int cid = ZoomLa.Common.DataConverter.CLng(this.Request.QueryString["cid"]);
+            int cid = EvreTix.Common.DataConverter.CLng(this.Request.QueryString["cid"]);
             this.ModeID.Value = this.Request.QueryString["ModelID"];
             this.hfType.Value = this.Request.QueryString["Type"];
-            ZoomLa.Model.M_Compete mcomplete = this.bcompete.GetSelect(cid);
+            EvreTix.Model.M_Compete mcomplete = this.bcompete.GetSelect(cid);
             if (((mcomplete != null) 
                         && (mcomplete.ID > 0))) {
-                ZoomLa.Model.M_Product mproinfo = this.pll.GetproductByid(mcomplete.ShopId);
+                EvreTix.Model.M_Product mproinfo = this.pll.GetproductByid(mcomplete.ShopId);
                 if (((mproinfo != null) 
                             && (mproinfo.ID > 0))) {
                     this.productid.Visible = false;
@@ -129,7 +129,7 @@ public class manage_Shop_BidComplete_Modify : System.Web.UI.Page, System.Web.Ses
                 this.RadioButtonList1.SelectedValue = mcomplete.GuessXML;
                 // The starting price is locked when editing. A copy resets it to 0 and unlocks it.
                 this.TextBox11.Enabled = false;
-                if ((ZoomLa.Common.DataConverter.CLng(this.hfType.Value) == 0)) {
+                if ((EvreTix.Common.DataConverter.CLng(this.hfType.Value) == 0)) {
                     this.txttitle.Text = "修改竞拍商品";
                     this.Label1.Text = "修改竞拍商品";
                     // Only editing loads the stored state. A copy keeps the list's default state.
@@ -159,7 +159,7 @@ public class manage_Shop_BidComplete_Modify : System.Web.UI.Page, System.Web.Ses
     /// stores that NodeID for the insert.
     /// </summary>
     private void GetProduct() {
-        int nodeid = ZoomLa.Common.DataConverter.CLng(this.Request.QueryString["NodeID"]);
+        int nodeid = EvreTix.Common.DataConverter.CLng(this.Request.QueryString["NodeID"]);
         this.NodeID.Value = nodeid.ToString();
         System.Data.DataTable DT = this.pll.GetProductAll(nodeid);
         System.Data.DataTable DtProduct = DT.DefaultView.ToTable(false, new string[] {
@@ -179,46 +179,46 @@ public class manage_Shop_BidComplete_Modify : System.Web.UI.Page, System.Web.Ses
     protected void EBtnSubmit_Click(object sender, System.EventArgs e) {
         // The assignments below use the result of GetSelect without a null check. For a new
         // listing, cid is 0 here, and the code relies on an object coming back.
-        int cid = ZoomLa.Common.DataConverter.CLng(this.cids.Value);
-        ZoomLa.Model.M_Compete mcomplete = this.bcompete.GetSelect(cid);
+        int cid = EvreTix.Common.DataConverter.CLng(this.cids.Value);
+        EvreTix.Model.M_Compete mcomplete = this.bcompete.GetSelect(cid);
         string FileName = "";
         // A saved file name is reused only when editing (Type not 1) and when it resolves inside
         // the auction XML folder. A copy, a new listing or a path outside that folder always gets
         // a fresh generated name, so a copy never writes over its source listing's file.
         if ((string.IsNullOrEmpty(this.hffilename.Value) == false) 
-                    && (ZoomLa.Common.DataConverter.CLng(this.hfType.Value) != 1)
+                    && (EvreTix.Common.DataConverter.CLng(this.hfType.Value) != 1)
                     && this.IsInActionXmlFolder(this.hffilename.Value)) {
             FileName = this.hffilename.Value;
         }
         else {
-            FileName = ("/Action/ActionXml/" + ZoomLa.Common.function.GetFileName() + ".xml");
+            FileName = ("/Action/ActionXml/" + EvreTix.Common.function.GetFileName() + ".xml");
         }
-        mcomplete.AddMPointVal = ZoomLa.Common.DataConverter.CLng(this.TextBox12.Text);
-        mcomplete.AddMShPrice = ZoomLa.Common.DataConverter.CDouble(this.txtAddMShPrice.Text);
-        mcomplete.AddPrice = ZoomLa.Common.DataConverter.CDouble(this.txtAddPrice.Text);
+        mcomplete.AddMPointVal = EvreTix.Common.DataConverter.CLng(this.TextBox12.Text);
+        mcomplete.AddMShPrice = EvreTix.Common.DataConverter.CDouble(this.txtAddMShPrice.Text);
+        mcomplete.AddPrice = EvreTix.Common.DataConverter.CDouble(this.txtAddPrice.Text);
         mcomplete.AddTime = System.DateTime.Now;
-        mcomplete.AucExecType = ZoomLa.Common.DataConverter.CLng(this.ddlAucExecType.Value);
-        mcomplete.AucType = ZoomLa.Common.DataConverter.CLng(this.ddlAucType.SelectedValue);
-        mcomplete.AutoAction = ZoomLa.Common.DataConverter.CLng(this.autoCom.Value);
-        mcomplete.BegionTime = ZoomLa.Common.DataConverter.CDate(this.txtStime.Text);
-        mcomplete.DepVal = ZoomLa.Common.DataConverter.CLng(this.txtDepVal.Text);
-        mcomplete.EndTime = ZoomLa.Common.DataConverter.CDate(this.txtEtime.Text);
-        mcomplete.NoticeTime = ZoomLa.Common.DataConverter.CDouble(this.txtNoticeTime.Text);
-        mcomplete.PostPrice = ZoomLa.Common.DataConverter.CDouble(this.txtPostPrice.Text);
-        mcomplete.ShopNum = ZoomLa.Common.DataConverter.CLng(this.txtBidNum.Value);
-        mcomplete.SperTime = ZoomLa.Common.DataConverter.CDouble(this.txtSpTime.Text);
-        mcomplete.Timedown = ZoomLa.Common.DataConverter.CDouble(this.txtTimedown.Text);
-        mcomplete.Times = ZoomLa.Common.DataConverter.CLng(this.txtAmaNum.Text);
-        mcomplete.TimeTop = ZoomLa.Common.DataConverter.CFloat(this.txtTimeTop.Text);
-        mcomplete.AddMTimesCount = ZoomLa.Common.DataConverter.CLng(this.TextBox13.Text);
-        mcomplete.ComState = ZoomLa.Common.DataConverter.CLng(this.rbstate.SelectedValue);
-        mcomplete.isStarSec = ZoomLa.Common.DataConverter.CLng(this.rdo.SelectedValue);
-        mcomplete.GuMaxPrice = ZoomLa.Common.DataConverter.CDouble(this.txtgumaxprice.Text);
+        mcomplete.AucExecType = EvreTix.Common.DataConverter.CLng(this.ddlAucExecType.Value);
+        mcomplete.AucType = EvreTix.Common.DataConverter.CLng(this.ddlAucType.SelectedValue);
+        mcomplete.AutoAction = EvreTix.Common.DataConverter.CLng(this.autoCom.Value);
+        mcomplete.BegionTime = EvreTix.Common.DataConverter.CDate(this.txtStime.Text);
+        mcomplete.DepVal = EvreTix.Common.DataConverter.CLng(this.txtDepVal.Text);
+        mcomplete.EndTime = EvreTix.Common.DataConverter.CDate(this.txtEtime.Text);
+        mcomplete.NoticeTime = EvreTix.Common.DataConverter.CDouble(this.txtNoticeTime.Text);
+        mcomplete.PostPrice = EvreTix.Common.DataConverter.CDouble(this.txtPostPrice.Text);
+        mcomplete.ShopNum = EvreTix.Common.DataConverter.CLng(this.txtBidNum.Value);
+        mcomplete.SperTime = EvreTix.Common.DataConverter.CDouble(this.txtSpTime.Text);
+        mcomplete.Timedown = EvreTix.Common.DataConverter.CDouble(this.txtTimedown.Text);
+        mcomplete.Times = EvreTix.Common.DataConverter.CLng(this.txtAmaNum.Text);
+        mcomplete.TimeTop = EvreTix.Common.DataConverter.CFloat(this.txtTimeTop.Text);
+        mcomplete.AddMTimesCount = EvreTix.Common.DataConverter.CLng(this.TextBox13.Text);
+        mcomplete.ComState = EvreTix.Common.DataConverter.CLng(this.rbstate.SelectedValue);
+        mcomplete.isStarSec = EvreTix.Common.DataConverter.CLng(this.rdo.SelectedValue);
+        mcomplete.GuMaxPrice = EvreTix.Common.DataConverter.CDouble(this.txtgumaxprice.Text);
         // The chosen file name is stored on the record. EditCompeteXML and GetCompeteXml both read
         // it from there, not from the FileName variable.
         mcomplete.CompeteXmlName = FileName;
         mcomplete.UserType = this.usertype.SelectedValue;
-        mcomplete.Pruse = ZoomLa.Common.DataConverter.CDouble(this.txtPru.Text);
+        mcomplete.Pruse = EvreTix.Common.DataConverter.CDouble(this.txtPru.Text);
         mcomplete.GuessXML = this.RadioButtonList1.SelectedValue;
         // Only states 1 and 3 get a per-listing XML file. An empty file with the M_CompeteXml root
         // is created when none exists yet, and GetCompeteXml later fills that same path.
@@ -226,7 +226,7 @@ public class manage_Shop_BidComplete_Modify : System.Web.UI.Page, System.Web.Ses
         // first.
         if ((((mcomplete.ComState == 1) 
                     || (mcomplete.ComState == 3)) 
-                    && (ZoomLa.Common.FileSystemObject.IsExist(this.Server.MapPath(FileName), ZoomLa.Common.FsoMethod.File) == false))) {
+                    && (EvreTix.Common.FileSystemObject.IsExist(this.Server.MapPath(FileName), EvreTix.Common.FsoMethod.File) == false))) {
             System.IO.FileStream fs = new System.IO.FileStream(this.Server.MapPath(FileName), System.IO.FileMode.Create);
             byte[] data = new System.Text.UTF8Encoding().GetBytes("<?xml version=\'1.0\' ?><M_CompeteXml></M_CompeteXml>");
             fs.Write(data, 0, data.Length);
@@ -236,14 +236,14 @@ public class manage_Shop_BidComplete_Modify : System.Web.UI.Page, System.Web.Ses
         // A record found for cid has an ID above zero. With Type 1 it is inserted again as a new
         // listing built from the loaded values, and otherwise it is updated in place.
         if ((mcomplete.ID > 0)) {
-            if ((ZoomLa.Common.DataConverter.CLng(this.hfType.Value) == 1)) {
+            if ((EvreTix.Common.DataConverter.CLng(this.hfType.Value) == 1)) {
                 // A copy takes model, node, starting price and product from the form rather than
                 // keeping the source listing's values. LastUserID is reset to 0, so the copy
                 // starts with no last bidder.
-                mcomplete.ModeID = ZoomLa.Common.DataConverter.CLng(this.ModeID.Value);
-                mcomplete.NodeID = ZoomLa.Common.DataConverter.CLng(this.NodeID.Value);
-                mcomplete.InitPrice = ZoomLa.Common.DataConverter.CDouble(this.TextBox11.Text);
-                mcomplete.ShopId = ZoomLa.Common.DataConverter.CLng(this.productid.SelectedValue);
+                mcomplete.ModeID = EvreTix.Common.DataConverter.CLng(this.ModeID.Value);
+                mcomplete.NodeID = EvreTix.Common.DataConverter.CLng(this.NodeID.Value);
+                mcomplete.InitPrice = EvreTix.Common.DataConverter.CDouble(this.TextBox11.Text);
+                mcomplete.ShopId = EvreTix.Common.DataConverter.CLng(this.productid.SelectedValue);
                 mcomplete.LastUserID = 0;
                 int iresult = this.bcompete.GetInsert(mcomplete);
                 if ((iresult > 0)) {
@@ -254,7 +254,7 @@ public class manage_Shop_BidComplete_Modify : System.Web.UI.Page, System.Web.Ses
                         // source.
                         mcomplete.ID = iresult;
                         mcomplete.LastUserID = 0;
-                        ZoomLa.Model.M_Product minfo = this.pll.GetproductByid(mcomplete.ShopId);
+                        EvreTix.Model.M_Product minfo = this.pll.GetproductByid(mcomplete.ShopId);
                         this.EditCompeteXML(mcomplete, minfo.Isbest.ToString(), minfo.Sales.ToString(), minfo.FirstNodeID.ToString(), FileName);
                         // GetCompeteXml reloads the listing from storage by ID, so the per-listing
                         // file reflects what was actually persisted.
@@ -279,7 +279,7 @@ public class manage_Shop_BidComplete_Modify : System.Web.UI.Page, System.Web.Ses
                         // On update, the ID is set back to cid because the directory entry is
                         // matched by ID.
                         mcomplete.ID = cid;
-                        ZoomLa.Model.M_Product minfo = this.pll.GetproductByid(mcomplete.ShopId);
+                        EvreTix.Model.M_Product minfo = this.pll.GetproductByid(mcomplete.ShopId);
                         this.EditCompeteXML(mcomplete, minfo.Isbest.ToString(), minfo.Sales.ToString(), minfo.FirstNodeID.ToString(), FileName);
                         this.GetCompeteXml(cid, minfo.FirstNodeID);
                         this.ClientScript.RegisterClientScriptBlock(this.GetType(), "script", "<script>alert(\'修改成功!\');location.href=\'BidComplete_Manage.aspx\';</script>");
@@ -295,17 +295,17 @@ public class manage_Shop_BidComplete_Modify : System.Web.UI.Page, System.Web.Ses
         }
         else {
             mcomplete.LastUserID = 0;
-            mcomplete.ModeID = ZoomLa.Common.DataConverter.CLng(this.ModeID.Value);
-            mcomplete.NodeID = ZoomLa.Common.DataConverter.CLng(this.NodeID.Value);
-            mcomplete.InitPrice = ZoomLa.Common.DataConverter.CDouble(this.TextBox11.Text);
-            mcomplete.ShopId = ZoomLa.Common.DataConverter.CLng(this.productid.SelectedValue);
+            mcomplete.ModeID = EvreTix.Common.DataConverter.CLng(this.ModeID.Value);
+            mcomplete.NodeID = EvreTix.Common.DataConverter.CLng(this.NodeID.Value);
+            mcomplete.InitPrice = EvreTix.Common.DataConverter.CDouble(this.TextBox11.Text);
+            mcomplete.ShopId = EvreTix.Common.DataConverter.CLng(this.productid.SelectedValue);
             int iresult = this.bcompete.GetInsert(mcomplete);
             if ((iresult > 0)) {
                 if ((mcomplete.ComState == 1) 
                             || (mcomplete.ComState == 3)) {
                     mcomplete.ID = iresult;
                     mcomplete.LastUserID = 0;
-                    ZoomLa.Model.M_Product minfo = this.pll.GetproductByid(mcomplete.ShopId);
+                    EvreTix.Model.M_Product minfo = this.pll.GetproductByid(mcomplete.ShopId);
                     this.EditCompeteXML(mcomplete, minfo.Isbest.ToString(), minfo.Sales.ToString(), minfo.FirstNodeID.ToString(), FileName);
                     this.GetCompeteXml(iresult, minfo.FirstNodeID);
                     this.ClientScript.RegisterClientScriptBlock(this.GetType(), "script", "<script>alert(\'添加成功!\');location.href=\'BidComplete_Manage.aspx\';</script>");
@@ -321,8 +321,8 @@ public class manage_Shop_BidComplete_Modify : System.Web.UI.Page, System.Web.Ses
         // State 2 removes the listing's XML file after the save. This runs whether or not the
         // insert or update succeeded, and only when the file exists.
         if (((mcomplete.ComState == 2) 
-                    && ZoomLa.Common.FileSystemObject.IsExist(this.Server.MapPath(FileName), ZoomLa.Common.FsoMethod.File))) {
-            ZoomLa.Common.FileSystemObject.Delete(this.Server.MapPath(FileName), ZoomLa.Common.FsoMethod.File);
+                    && EvreTix.Common.FileSystemObject.IsExist(this.Server.MapPath(FileName), EvreTix.Common.FsoMethod.File))) {
+            EvreTix.Common.FileSystemObject.Delete(this.Server.MapPath(FileName), EvreTix.Common.FsoMethod.File);
         }
     }
     /// <summary>
@@ -345,12 +345,12 @@ public class manage_Shop_BidComplete_Modify : System.Web.UI.Page, System.Web.Ses
             return false;
         }
     }
-    private void AddCompeteXML(ZoomLa.Model.M_Compete mcomplete, string isbest, string sales, string FirstNodeID, string fileName) {
+    private void AddCompeteXML(EvreTix.Model.M_Compete mcomplete, string isbest, string sales, string FirstNodeID, string fileName) {
         mcomplete = this.bcompete.GetSelect(mcomplete.ID);
-        string xmldir = (ZoomLa.Components.SiteConfig.SiteMapath()
+        string xmldir = (EvreTix.Components.SiteConfig.SiteMapath()
                     + "Action/ActionXml/Directory.config");
-        System.Data.DataSet ds = ZoomLa.Common.FileSystemObject.ReadXML(xmldir, "ActionXml");
-        if (((ZoomLa.Common.FileSystemObject.IsExist(xmldir, ZoomLa.Common.FsoMethod.File) == false) 
+        System.Data.DataSet ds = EvreTix.Common.FileSystemObject.ReadXML(xmldir, "ActionXml");
+        if (((EvreTix.Common.FileSystemObject.IsExist(xmldir, EvreTix.Common.FsoMethod.File) == false) 
                     || (ds.Tables.Count == 0))) {
             System.Data.DataSet newdstn = new System.Data.DataSet("ActionXml");
             System.Data.DataTable dtTableName = new System.Data.DataTable("AcitionList");
@@ -382,7 +382,7 @@ public class manage_Shop_BidComplete_Modify : System.Web.UI.Page, System.Web.Ses
             newdstn.WriteXml(xmldir);
         }
         else {
-            System.Data.DataSet dstn = ZoomLa.Common.FileSystemObject.ReadXML(xmldir, "ActionXml");
+            System.Data.DataSet dstn = EvreTix.Common.FileSystemObject.ReadXML(xmldir, "ActionXml");
             System.Data.DataTable dt = dstn.Tables[0];
             System.Data.DataRow newRow = dt.NewRow();
             newRow["isStarSec"] = mcomplete.isStarSec.ToString();
@@ -406,10 +406,10 @@ public class manage_Shop_BidComplete_Modify : System.Web.UI.Page, System.Web.Ses
     /// matches, a new one is appended. If Directory.config does not exist, nothing at all is
     /// written.
     /// </summary>
-    private void EditCompeteXML(ZoomLa.Model.M_Compete mcomplete, string isbest, string sales, string FirstNodeID, string fileName) {
-        string xmldir = (ZoomLa.Components.SiteConfig.SiteMapath()
+    private void EditCompeteXML(EvreTix.Model.M_Compete mcomplete, string isbest, string sales, string FirstNodeID, string fileName) {
+        string xmldir = (EvreTix.Components.SiteConfig.SiteMapath()
                     + "Action/ActionXml/Directory.config");
-        if (ZoomLa.Common.FileSystemObject.IsExist(xmldir, ZoomLa.Common.FsoMethod.File)) {
+        if (EvreTix.Common.FileSystemObject.IsExist(xmldir, EvreTix.Common.FsoMethod.File)) {
             System.Data.DataSet newdstn = new System.Data.DataSet("AcitionList");
             System.Data.DataTable dtTableName = new System.Data.DataTable("AcitionList");
             dtTableName.Columns.Add("ID", typeof(int));
@@ -425,7 +425,7 @@ public class manage_Shop_BidComplete_Modify : System.Web.UI.Page, System.Web.Ses
             dtTableName.Columns.Add("sales", typeof(string));
             // The file is read as a data set, and only its first table is used as the existing
             // list.
-            System.Data.DataSet dstn = ZoomLa.Common.FileSystemObject.ReadXML(xmldir, "AcitionList");
+            System.Data.DataSet dstn = EvreTix.Common.FileSystemObject.ReadXML(xmldir, "AcitionList");
             bool isExist = false;
             if ((dstn.Tables.Count > 0)) {
                 System.Data.DataTable dt = dstn.Tables[0];
@@ -523,9 +523,9 @@ public class manage_Shop_BidComplete_Modify : System.Web.UI.Page, System.Web.Ses
     /// user exists, otherwise "-".
     /// </summary>
     private string GetUsername(int userid) {
-        ZoomLa.BLL.B_User bu = new ZoomLa.BLL.B_User();
-        ZoomLa.Model.M_UserInfo muinfo = bu.GetUserByUserID(userid);
-        ZoomLa.Model.M_Uinfo minfo = bu.GetUserBaseByuserid(userid);
+        EvreTix.BLL.B_User bu = new EvreTix.BLL.B_User();
+        EvreTix.Model.M_UserInfo muinfo = bu.GetUserByUserID(userid);
+        EvreTix.Model.M_Uinfo minfo = bu.GetUserBaseByuserid(userid);
         if (((minfo != null) 
                     && (string.IsNullOrEmpty(minfo.HoneyName) == false))) {
             return minfo.HoneyName;
@@ -551,7 +551,7 @@ public class manage_Shop_BidComplete_Modify : System.Web.UI.Page, System.Web.Ses
     /// ShiPrice. A product that cannot be found leaves both fields unchanged.
     /// </summary>
     protected void productid_SelectedIndexChanged(object sender, System.EventArgs e) {
-        ZoomLa.Model.M_Product ModelP = this.pll.GetproductByid(ZoomLa.Common.DataConverter.CLng(this.productid.SelectedValue));
+        EvreTix.Model.M_Product ModelP = this.pll.GetproductByid(EvreTix.Common.DataConverter.CLng(this.productid.SelectedValue));
         if (((ModelP != null) 
                     && (ModelP.ID > 0))) {
             this.stock.Value = ModelP.Stock.ToString();
@@ -585,11 +585,11 @@ public class manage_Shop_BidComplete_Modify : System.Web.UI.Page, System.Web.Ses
     /// be loaded.
     /// </summary>
     private void GetCompeteXml(int cid, int FirstNodeID) {
-        ZoomLa.Model.M_Compete minfo = this.bcompete.GetSelect(cid);
+        EvreTix.Model.M_Compete minfo = this.bcompete.GetSelect(cid);
         if (((minfo != null) 
                     && (minfo.ID > 0))) {
-            ZoomLa.Components.M_CompeteXml mcompetexml = new ZoomLa.Components.M_CompeteXml();
-            ZoomLa.Model.M_Product mproinfo = this.pll.GetproductByid(minfo.ShopId);
+            EvreTix.Components.M_CompeteXml mcompetexml = new EvreTix.Components.M_CompeteXml();
+            EvreTix.Model.M_Product mproinfo = this.pll.GetproductByid(minfo.ShopId);
             // If the product is missing, the product fields (name, prices, thumbnail, sales) stay
             // at their defaults, but the file is still written.
             if (((mproinfo != null) 
@@ -646,7 +646,7 @@ public class manage_Shop_BidComplete_Modify : System.Web.UI.Page, System.Web.Ses
             mcompetexml.UserName = this.GetUsername(minfo.LastUserID);
             // ShopGuess holds the listing's GuessXML flag converted to a number. For example, "1"
             // becomes 1.
-            mcompetexml.ShopGuess = ZoomLa.Common.DataConverter.CLng(minfo.GuessXML);
+            mcompetexml.ShopGuess = EvreTix.Common.DataConverter.CLng(minfo.GuessXML);
             this.SavaXml(mcompetexml, this.Server.MapPath(minfo.CompeteXmlName));
         }
     }
@@ -654,7 +654,7 @@ public class manage_Shop_BidComplete_Modify : System.Web.UI.Page, System.Web.Ses
     /// Writes one listing as a single-row table inside a data set named M_CompeteXml, matching the
     /// root of the empty file created on submit. The file is replaced as a whole on every save.
     /// </summary>
-    private void SavaXml(ZoomLa.Components.M_CompeteXml comptexmlinfo, string filePath) {
+    private void SavaXml(EvreTix.Components.M_CompeteXml comptexmlinfo, string filePath) {
         System.Data.DataSet dstn = new System.Data.DataSet("M_CompeteXml");
         // The table has no name, so WriteXml uses the default table element name for the row.
         System.Data.DataTable dt = new System.Data.DataTable();

@@ -1,0 +1,11 @@
+namespace EvreTix.Model
+{
+    /// <summary>
+    /// A node category (table Node).
+    /// </summary>
+    public class M_Node
+    {
+        public int NodeID { get; set; }
+        public string ContentModel { get; set; } = "";
+    }
+}

@@ -1,0 +1,11 @@
+namespace EvreTix.Model
+{
+    /// <summary>
+    /// A member's base details (table UserBase).
+    /// </summary>
+    public class M_Uinfo
+    {
+        public int UserID { get; set; }
+        public string HoneyName { get; set; } = "";
+    }
+}
