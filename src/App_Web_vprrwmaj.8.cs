@@ -736,6 +736,8 @@ public class manage_Shop_BidManage_ShowBuyer : System.Web.UI.Page, System.Web.Se
             {
                     "<a href=?Currentpage=0&txtPage=",
                     pdsList.PageSize,
+                    "&cid=",
+                    cid,
                     "&NodeID=",
                     this.NodeID,
                     ">首页</a>"
@@ -746,6 +748,8 @@ public class manage_Shop_BidManage_ShowBuyer : System.Web.UI.Page, System.Web.Se
                 {
                         "<a href=?Currentpage=",
                         num6.ToString(),
+                        "&cid=",
+                        cid.ToString(),
                         "&NodeID=",
                         this.NodeID.ToString(),
                         "&txtPage=",
@@ -763,6 +767,8 @@ public class manage_Shop_BidManage_ShowBuyer : System.Web.UI.Page, System.Web.Se
                 {
                         "<a href=?Currentpage=",
                         num7.ToString(),
+                        "&cid=",
+                        cid.ToString(),
                         "&txtPage=",
                         pdsList.PageSize.ToString(),
                         "&NodeID=",
@@ -778,6 +784,8 @@ public class manage_Shop_BidManage_ShowBuyer : System.Web.UI.Page, System.Web.Se
             {
                     "<a href=?Currentpage=",
                     num8.ToString(),
+                    "&cid=",
+                    cid.ToString(),
                     "&txtPage=",
                     pdsList.PageSize.ToString(),
                     "&NodeID=",
@@ -848,6 +856,7 @@ public class manage_Shop_BidManage_ShowBuyer : System.Web.UI.Page, System.Web.Se
                     }
                 }
             }
+            this.Bind();
         }
     }
     public string GetAdminName(string name)
