@@ -36,7 +36,7 @@ namespace EvreTix.Tests
             site.Insert("UserGroup", new { GroupID = 71, GroupName = "金牌会员" });
             Browser browser = site.SignIn();
             Page form = browser.Get("/manage/Shop/BidComplete_Modify.aspx?NodeID=70&ModelID=5");
-            Assert.Contains("<option value=\"71\">金牌会员</option>", form.Html);
+            Assert.Matches("<option value=\"0\">所有会员组</option>\\s*<option value=\"71\">金牌会员</option>\\s*<option value=\"-1\">新人</option>", form.Html);
 
             form = browser.Post(form, "productid", "702", "__EVENTTARGET", "productid");
             form = browser.Post(form, "productid", "701", "__EVENTTARGET", "productid");

@@ -62,7 +62,7 @@
                     <asp:HiddenField ID="hfNum" runat="server" />
                     <%-- The disabled item keeps the list from being empty: Mono's ListBox fails on a post to an empty list. --%>
                     <asp:ListBox ID="ListBox1" runat="server" SelectionMode="Multiple" Rows="6" Width="200">
-                        <asp:ListItem Value="" Text="" Enabled="false" />
+                        <asp:ListItem Value="" Text="" Enabled="false" style="display:none" />
                     </asp:ListBox>
                     会员ID：<input type="text" id="txtUserID" size="8" />
                     <input type="button" value="添加会员" onclick="addUser()" />
