@@ -5,7 +5,6 @@ namespace EvreTix.Model
     /// </summary>
     public class M_Node
     {
-        public int NodeID { get; set; }
         public string ContentModel { get; set; } = "";
     }
 }

@@ -5,7 +5,6 @@ namespace EvreTix.Model
     /// </summary>
     public class M_Uinfo
     {
-        public int UserID { get; set; }
         public string HoneyName { get; set; } = "";
     }
 }
