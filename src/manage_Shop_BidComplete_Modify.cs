@@ -620,6 +620,8 @@ public class manage_Shop_BidComplete_Modify : System.Web.UI.Page, System.Web.Ses
             mcompetexml.AucExecType = minfo.AucExecType;
             mcompetexml.AucType = minfo.AucType;
             mcompetexml.NodeID = minfo.NodeID;
+            mcompetexml.ModeID = minfo.ModeID;
+            mcompetexml.NoticeTime = minfo.NoticeTime;
             // FirstNodeID comes from the caller's product lookup, not from the stored listing.
             mcompetexml.FirstNodeID = FirstNodeID;
             mcompetexml.AutoAction = minfo.AutoAction;

@@ -44,15 +44,15 @@ namespace EvreTix.Tests
             Assert.Equal("2999.5", Browser.Form(form.Html).Find(f => f.Key == "txtgumaxprice").Value);
 
             Page saved = browser.Post(form, "txtStime", "2026-12-20 10:00:00", "txtEtime", "2026-12-21 10:00:00", "txtBidNum", "2",
-                "txtAddPrice", "0.5", "txtDepVal", "2", "usertype", "71", "rbstate", "1", "TextBox11", "9.9", "EBtnSubmit", "保存");
+                "txtAddPrice", "0.5", "txtDepVal", "2", "usertype", "71", "rbstate", "1", "TextBox11", "9.9", "txtNoticeTime", "30", "EBtnSubmit", "保存");
             Assert.Contains("添加成功", saved.Html);
             DataRow row = site.Query("SELECT * FROM Compete WHERE ShopId = 701").Rows[0];
-            Assert.Equal("5|70|2|0.5|2|71|1|9.9", string.Join("|", row["ModeID"], row["NodeID"], row["ShopNum"], row["AddPrice"], row["DepVal"], row["UserType"], row["ComState"], row["InitPrice"]));
+            Assert.Equal("5|70|2|0.5|2|71|1|9.9|30", string.Join("|", row["ModeID"], row["NodeID"], row["ShopNum"], row["AddPrice"], row["DepVal"], row["UserType"], row["ComState"], row["InitPrice"], row["NoticeTime"]));
             string file = (string)row["CompeteXmlName"];
             Assert.StartsWith("/Action/ActionXml/", file);
             XmlNode listing = Load(file).DocumentElement.FirstChild;
             Assert.Equal(row["ID"].ToString(), listing["ID"].InnerText);
-            Assert.Equal("平板电脑|0.5|9.9|71|2999.5", string.Join("|", listing["ShopName"].InnerText, listing["AddPrice"].InnerText, listing["InitPrice"].InnerText, listing["UserType"].InnerText, listing["ShiPrice"].InnerText));
+            Assert.Equal("平板电脑|0.5|9.9|71|2999.5|5|30", string.Join("|", listing["ShopName"].InnerText, listing["AddPrice"].InnerText, listing["InitPrice"].InnerText, listing["UserType"].InnerText, listing["ShiPrice"].InnerText, listing["ModeID"].InnerText, listing["NoticeTime"].InnerText));
             Assert.Equal(file, DirectoryEntry(row["ID"], "AcitionFileName"));
             Assert.Equal("7", DirectoryEntry(row["ID"], "FirstNodeID"));
 
