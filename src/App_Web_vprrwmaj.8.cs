@@ -662,9 +662,14 @@ public class manage_Shop_BidManage_ShowBuyer : System.Web.UI.Page, System.Web.Se
     {
         int num2;
         int currentPage = 0;
-        // A page number posted from the page drop-down takes precedence over CurrentPage in the
-        // query string. A value of 0 or less means page 1.
-        if (Request.Form["DropDownList1"] != null)
+        // The page stored by a page-size change comes first, then a page number posted from the
+        // page drop-down, then CurrentPage in the query string. A value of 0 or less means page 1.
+        if (this.ViewState["page"] != null)
+        {
+            currentPage = EvreTix.Common.DataConverter.CLng(this.ViewState["page"]);
+            this.ViewState.Remove("page");
+        }
+        else if (Request.Form["DropDownList1"] != null)
         {
             currentPage = EvreTix.Common.DataConverter.CLng(Request.Form["DropDownList1"]);
         }
@@ -905,9 +910,9 @@ public class manage_Shop_BidManage_ShowBuyer : System.Web.UI.Page, System.Web.Se
         }
     }
     /// <summary>
-    /// Bulk delete over the checked rows. Bids with ComState 2 are skipped. The XML file is removed
-    /// whenever it exists, even when the database delete failed, and a failure only shows an alert.
-    /// The list is rebound at the end.
+    /// Bulk delete over the checked rows. Bids with ComState 2 are skipped. The XML file and its
+    /// Directory.config entry are removed only when the database delete succeeded and the file
+    /// exists; a failure shows an alert. The list is rebound at the end.
     /// </summary>
     protected void BtnDelete_Click(object sender, System.EventArgs e)
     {
@@ -926,7 +931,7 @@ public class manage_Shop_BidManage_ShowBuyer : System.Web.UI.Page, System.Web.Se
                     {
                         Response.Write("<script>alert('删除失败，请重新选择！')</script>");
                     }
-                    if (EvreTix.Common.FileSystemObject.IsExist(Server.MapPath(mucompete.CompeteXmlName), EvreTix.Common.FsoMethod.File))
+                    if (blc && EvreTix.Common.FileSystemObject.IsExist(Server.MapPath(mucompete.CompeteXmlName), EvreTix.Common.FsoMethod.File))
                     {
                         EvreTix.Common.FileSystemObject.Delete(Server.MapPath(mucompete.CompeteXmlName), EvreTix.Common.FsoMethod.File);
                         string pdpath = EvreTix.Components.SiteConfig.SiteMapath() + "Action/ActionXml/Directory.config";

@@ -129,7 +129,7 @@ public class manage_Shop_BidComplete_Modify : System.Web.UI.Page, System.Web.Ses
                 this.RadioButtonList1.SelectedValue = mcomplete.GuessXML;
                 // The starting price is locked when editing. A copy resets it to 0 and unlocks it.
                 this.TextBox11.Enabled = false;
-                if ((EvreTix.Common.DataConverter.CLng(this.hfType.Value) == 0)) {
+                if ((EvreTix.Common.DataConverter.CLng(this.hfType.Value) != 1)) {
                     this.txttitle.Text = "修改竞拍商品";
                     this.Label1.Text = "修改竞拍商品";
                     // Only editing loads the stored state. A copy keeps the list's default state.
