@@ -649,14 +649,14 @@ public class manage_Shop_BidComplete_Modify : System.Web.UI.Page, System.Web.Ses
             // ShopGuess holds the listing's GuessXML flag converted to a number. For example, "1"
             // becomes 1.
             mcompetexml.ShopGuess = EvreTix.Common.DataConverter.CLng(minfo.GuessXML);
-            this.SavaXml(mcompetexml, this.Server.MapPath(minfo.CompeteXmlName));
+            this.SaveXml(mcompetexml, this.Server.MapPath(minfo.CompeteXmlName));
         }
     }
     /// <summary>
     /// Writes one listing as a single-row table inside a data set named M_CompeteXml, matching the
     /// root of the empty file created on submit. The file is replaced as a whole on every save.
     /// </summary>
-    private void SavaXml(EvreTix.Components.M_CompeteXml comptexmlinfo, string filePath) {
+    private void SaveXml(EvreTix.Components.M_CompeteXml comptexmlinfo, string filePath) {
         System.Data.DataSet dstn = new System.Data.DataSet("M_CompeteXml");
         // The table has no name, so WriteXml uses the default table element name for the row.
         System.Data.DataTable dt = new System.Data.DataTable();

@@ -35,7 +35,7 @@ public class manage_Shop_CompleteGuid : System.Web.UI.Page, System.Web.SessionSt
     {
         // Both the access rule check and the login check run before any tree is built, on every
         // request.
-        EvreTix.Common.function.AccessRulo();
+        EvreTix.Common.function.AccessRule();
         badmin.CheckIsLogin();
 
         // The "t" value is parsed and passed down to both tree builders; an empty or missing value
@@ -353,7 +353,7 @@ public class manage_Shop_Interference : System.Web.UI.Page, System.Web.SessionSt
             this.t2.Visible = false;
             this.t3.Visible = false;
             EvreTix.Components.ShopOption so = new EvreTix.Components.ShopOption();
-            EvreTix.Components.ShopConfigInfo config = so.ShopCoinfig();
+            EvreTix.Components.ShopConfigInfo config = so.ShopConfig();
             this.Start.SelectedValue = config.Start;
             // Mode 2 shows only the pnum cell, mode 3 only mnum, and mode 4 only snum. The same
             // mapping is repeated in RadioButtonList1_SelectedIndexChanged, so the two must be
@@ -439,7 +439,7 @@ public class manage_Shop_Interference : System.Web.UI.Page, System.Web.SessionSt
     protected void Button1_Click(object sender, System.EventArgs e)
     {
         EvreTix.Components.ShopOption so = new EvreTix.Components.ShopOption();
-        EvreTix.Components.ShopConfigInfo config = so.ShopCoinfig();
+        EvreTix.Components.ShopConfigInfo config = so.ShopConfig();
         config.Start = this.Start.SelectedValue;
         // With several items selected, the posted ListBox value is the chosen IDs joined by
         // commas. That matches the format Page_Load splits. With nothing selected, the value is
@@ -613,7 +613,7 @@ public class manage_Shop_BidManage_ShowBuyer : System.Web.UI.Page, System.Web.Se
     protected void Page_Load(object sender, System.EventArgs e)
     {
         badmin.CheckIsLogin();
-        EvreTix.Common.function.AccessRulo();
+        EvreTix.Common.function.AccessRule();
         // The permission check in BindDataSource runs on every request, postbacks included, so it
         // comes before any event handler. Binding runs only on the first load; the handlers rebind
         // after they act.
@@ -627,7 +627,7 @@ public class manage_Shop_BidManage_ShowBuyer : System.Web.UI.Page, System.Web.Se
     private void BindDataSource()
     {
         EvreTix.BLL.B_Admin args = new EvreTix.BLL.B_Admin();
-        args.CheckMulitLogin();
+        args.CheckMultiLogin();
         // WriteErrMsg is called when the admin lacks the ProductManage permission.
         if (!(args.ChkPermissions("ProductManage")))
         {

@@ -41,7 +41,7 @@ namespace EvreTix.BLL
         /// Sends the request to the sign-in page when the account has signed in again elsewhere
         /// since this session's sign-in.
         /// </summary>
-        public void CheckMulitLogin()
+        public void CheckMultiLogin()
         {
             System.Data.DataRow row = AdminRow();
             if (row == null || row["LoginCode"].ToString() != (string)Context.Session["LoginCode"])

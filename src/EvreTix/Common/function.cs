@@ -12,7 +12,7 @@ namespace EvreTix.Common
         /// by commas. When it is set and the request's address is not in it, the request ends with
         /// an error message. Empty lets every address in.
         /// </summary>
-        public static void AccessRulo()
+        public static void AccessRule()
         {
             string allowed = System.Web.Configuration.WebConfigurationManager.AppSettings["ManageAllowIP"];
             if (string.IsNullOrEmpty(allowed))

@@ -27,7 +27,7 @@ namespace EvreTix.Components
             get { return SiteConfig.SiteMapath() + "Config/Shop.config"; }
         }
 
-        public ShopConfigInfo ShopCoinfig()
+        public ShopConfigInfo ShopConfig()
         {
             using (System.IO.FileStream fs = System.IO.File.OpenRead(ConfigPath))
             {
