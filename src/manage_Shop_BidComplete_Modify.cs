@@ -523,7 +523,6 @@ public class manage_Shop_BidComplete_Modify : System.Web.UI.Page, System.Web.Ses
     /// user exists, otherwise "-".
     /// </summary>
     private string GetUsername(int userid) {
-        EvreTix.BLL.B_User bu = new EvreTix.BLL.B_User();
         EvreTix.Model.M_UserInfo muinfo = bu.GetUserByUserID(userid);
         EvreTix.Model.M_Uinfo minfo = bu.GetUserBaseByuserid(userid);
         if (((minfo != null) 

@@ -86,9 +86,7 @@ public class manage_Shop_CompleteGuid : System.Web.UI.Page, System.Web.SessionSt
     /// </summary>
     public string InitTreeNodeShop(System.Web.UI.WebControls.TreeNodeCollection Nds, int ParentID, int t)
     {
-        string url = "";
-
-        url = "javascript:gotourl('BidManage/BidComplete_Manage.aspx?NodeID=";
+        string url = "javascript:gotourl('BidManage/BidComplete_Manage.aspx?NodeID=";
 
         System.Web.UI.WebControls.TreeNode nd;
         System.Data.DataSet ds = this.bll.GetNodeListContainShop(ParentID);
@@ -124,9 +122,7 @@ public class manage_Shop_CompleteGuid : System.Web.UI.Page, System.Web.SessionSt
     {
         if (boo == 0)
         {
-            string url = "";
-
-            url = "javascript:gotourl('BidManage/BidComplete_Manage.aspx?NodeID=";
+            string url = "javascript:gotourl('BidManage/BidComplete_Manage.aspx?NodeID=";
 
 
             System.Web.UI.WebControls.TreeNode nd;
@@ -208,14 +204,14 @@ public class manage_Shop_BidManage_AddPaibao : System.Web.UI.Page, System.Web.Se
         if ((!(this.IsPostBack)) && (Request.QueryString["menu"] == "edit"))
         {
             int id = EvreTix.Common.DataConverter.CLng(Request.QueryString["id"]);
-            EvreTix.Model.M_Package index = pll.GetSelect(id);
-            this.txt_Ito.Text = index.Ito.ToString();
-            this.txt_Tform.Text = index.Tform.ToString();
-            this.txt_Timg.Text = index.Timg;
-            this.txt_Tinfo.Text = index.Tinfo;
-            this.txt_Tname.Text = index.Tname;
-            this.txt_Tnum.Value = index.Tnum.ToString();
-            this.txtPoint.Text = index.Point.ToString();
+            EvreTix.Model.M_Package package = pll.GetSelect(id);
+            this.txt_Ito.Text = package.Ito.ToString();
+            this.txt_Tform.Text = package.Tform.ToString();
+            this.txt_Timg.Text = package.Timg;
+            this.txt_Tinfo.Text = package.Tinfo;
+            this.txt_Tname.Text = package.Tname;
+            this.txt_Tnum.Value = package.Tnum.ToString();
+            this.txtPoint.Text = package.Point.ToString();
             this.Button1.Text = "修改套餐";
             // The package id is carried to the postback in a hidden field that is created in code.
             // Its presence in the posted form is the only thing that marks the save as an edit.
@@ -228,32 +224,32 @@ public class manage_Shop_BidManage_AddPaibao : System.Web.UI.Page, System.Web.Se
     }
     protected void Button1_Click(object sender, System.EventArgs e)
     {
-        EvreTix.Model.M_Package username = new EvreTix.Model.M_Package();
+        EvreTix.Model.M_Package package = new EvreTix.Model.M_Package();
         // The stored record is loaded first so that fields not set below keep their saved values.
         // Without the hidden field, a new empty package is inserted instead.
         if (Request.Form["hiden"] != null)
         {
             int id = EvreTix.Common.DataConverter.CLng(Request.Form["hiden"]);
-            username = pll.GetSelect(id);
+            package = pll.GetSelect(id);
         }
-        username.Ito = EvreTix.Common.DataConverter.CLng(this.txt_Ito.Text);
-        username.Tform = EvreTix.Common.DataConverter.CLng(this.txt_Tform.Text);
+        package.Ito = EvreTix.Common.DataConverter.CLng(this.txt_Ito.Text);
+        package.Tform = EvreTix.Common.DataConverter.CLng(this.txt_Tform.Text);
         // The image path is read from the raw posted form value rather than from the TextBox.
-        username.Timg = Request.Form["txt_Timg"];
-        username.Tinfo = this.txt_Tinfo.Text;
-        username.Tname = this.txt_Tname.Text;
-        username.Point = EvreTix.Common.DataConverter.CLng(this.txtPoint.Text);
-        username.Tnum = EvreTix.Common.DataConverter.CLng(this.txt_Tnum.Value);
+        package.Timg = Request.Form["txt_Timg"];
+        package.Tinfo = this.txt_Tinfo.Text;
+        package.Tname = this.txt_Tname.Text;
+        package.Point = EvreTix.Common.DataConverter.CLng(this.txtPoint.Text);
+        package.Tnum = EvreTix.Common.DataConverter.CLng(this.txt_Tnum.Value);
         // The same check as above decides between update and insert, so both places must stay in
         // step.
         if (Request.Form["hiden"] != null)
         {
-            pll.GetUpdate(username);
+            pll.GetUpdate(package);
             Response.Write("<script>alert('修改成功！');location.href='BuyPaiBao.aspx';</script>");
         }
         else
         {
-            pll.GetInsert(username);
+            pll.GetInsert(package);
             Response.Write("<script>alert('添加成功！');location.href='BuyPaiBao.aspx';</script>");
         }
     }
@@ -410,16 +406,16 @@ public class manage_Shop_Interference : System.Web.UI.Page, System.Web.SessionSt
                     {
                         // Each stored ID is looked up and added as a pre-selected item, so the
                         // posted list returns the same users when the form is saved.
-                        EvreTix.Model.M_UserInfo query = this.ull.GetUserByUserID(EvreTix.Common.DataConverter.CLng(u[q]));
-                        System.Web.UI.WebControls.ListItem item = new System.Web.UI.WebControls.ListItem(query.UserName, query.UserID.ToString());
+                        EvreTix.Model.M_UserInfo user = this.ull.GetUserByUserID(EvreTix.Common.DataConverter.CLng(u[q]));
+                        System.Web.UI.WebControls.ListItem item = new System.Web.UI.WebControls.ListItem(user.UserName, user.UserID.ToString());
                         item.Selected = true;
                         this.ListBox1.Items.Add(item);
                     }
                 }
                 else
                 {
-                    EvreTix.Model.M_UserInfo query = this.ull.GetUserByUserID(EvreTix.Common.DataConverter.CLng(users));
-                    System.Web.UI.WebControls.ListItem item = new System.Web.UI.WebControls.ListItem(query.UserName, query.UserID.ToString());
+                    EvreTix.Model.M_UserInfo user = this.ull.GetUserByUserID(EvreTix.Common.DataConverter.CLng(users));
+                    System.Web.UI.WebControls.ListItem item = new System.Web.UI.WebControls.ListItem(user.UserName, user.UserID.ToString());
                     item.Selected = true;
                     this.ListBox1.Items.Add(item);
                 }
@@ -626,10 +622,9 @@ public class manage_Shop_BidManage_ShowBuyer : System.Web.UI.Page, System.Web.Se
 
     private void BindDataSource()
     {
-        EvreTix.BLL.B_Admin args = new EvreTix.BLL.B_Admin();
-        args.CheckMultiLogin();
+        badmin.CheckMultiLogin();
         // WriteErrMsg is called when the admin lacks the ProductManage permission.
-        if (!(args.ChkPermissions("ProductManage")))
+        if (!(badmin.ChkPermissions("ProductManage")))
         {
             EvreTix.Common.function.WriteErrMsg("没有权限进行此项操作");
         }
@@ -642,25 +637,24 @@ public class manage_Shop_BidManage_ShowBuyer : System.Web.UI.Page, System.Web.Se
         string xmlPath = "";
         if (this.NodeID > 0)
         {
-            EvreTix.Model.M_Node index = this.bNode.GetNodeXML(this.NodeID);
-            xmlPath = index.ContentModel;
+            EvreTix.Model.M_Node node = this.bNode.GetNodeXML(this.NodeID);
+            xmlPath = node.ContentModel;
             char[] value = new char[] { ',' };
             xmlPath.Split(value);
         }
     }
     public string GetName(string sid)
     {
-        EvreTix.Model.M_Product username = this.bll.GetproductByid(EvreTix.Common.DataConverter.CLng(sid));
-        if (username != null)
+        EvreTix.Model.M_Product product = this.bll.GetproductByid(EvreTix.Common.DataConverter.CLng(sid));
+        if (product != null)
         {
-            return username.Proname;
+            return product.Proname;
         }
         return "";
     }
 
     private void Bind()
     {
-        int num2;
         int currentPage = 0;
         // The page stored by a page-size change comes first, then a page number posted from the
         // page drop-down, then CurrentPage in the query string. A value of 0 or less means page 1.
@@ -677,8 +671,8 @@ public class manage_Shop_BidManage_ShowBuyer : System.Web.UI.Page, System.Web.Se
         {
             currentPage = EvreTix.Common.DataConverter.CLng(Request.QueryString["CurrentPage"]);
         }
-        int jumppage = num2 = currentPage;
-        if (num2 <= 0)
+        int jumppage = currentPage;
+        if (currentPage <= 0)
         {
             jumppage = 1;
         }
@@ -716,21 +710,20 @@ public class manage_Shop_BidManage_ShowBuyer : System.Web.UI.Page, System.Web.Se
             // disabled, and the "previous" link points to page 2. Nextpage carries the
             // previous-page link and Downpage the next-page link, as their texts show.
             int count = pdsList.PageCount;
-            int num6 = jumppage - 1;
-            int num7 = jumppage + 1;
-            int num8 = count;
+            int prevPage = jumppage - 1;
+            int nextPage = jumppage + 1;
             if (count <= jumppage)
             {
-                num7 = count;
+                nextPage = count;
                 this.Downpage.Enabled = false;
             }
             else
             {
                 this.Downpage.Enabled = true;
             }
-            if (num6 <= 0)
+            if (prevPage <= 0)
             {
-                num6 = 0;
+                prevPage = 0;
                 this.Nextpage.Enabled = false;
             }
             else
@@ -752,7 +745,7 @@ public class manage_Shop_BidManage_ShowBuyer : System.Web.UI.Page, System.Web.Se
                 this.Nextpage.Text = string.Concat(new string[]
                 {
                         "<a href=?Currentpage=",
-                        num6.ToString(),
+                        prevPage.ToString(),
                         "&cid=",
                         cid.ToString(),
                         "&NodeID=",
@@ -771,7 +764,7 @@ public class manage_Shop_BidManage_ShowBuyer : System.Web.UI.Page, System.Web.Se
                 this.Downpage.Text = string.Concat(new string[]
                 {
                         "<a href=?Currentpage=",
-                        num7.ToString(),
+                        nextPage.ToString(),
                         "&cid=",
                         cid.ToString(),
                         "&txtPage=",
@@ -788,7 +781,7 @@ public class manage_Shop_BidManage_ShowBuyer : System.Web.UI.Page, System.Web.Se
             this.Endpage.Text = string.Concat(new object[]
             {
                     "<a href=?Currentpage=",
-                    num8.ToString(),
+                    count.ToString(),
                     "&cid=",
                     cid.ToString(),
                     "&txtPage=",
